@@ -322,6 +322,7 @@ namespace Meltevio
 
 		public static void DeleteTexture(int n)
 		{
+			glDeleteTextures(1, ref n);
 		}
 
 		public static void ActivateTexture(int n)
@@ -357,6 +358,13 @@ namespace Meltevio
 
 		public static void DeleteContext(Context oContext)
 		{
+			BaseContext oBaseContext = (BaseContext)oContext;
+			if (oBaseContext == m_oActiveContext)
+			{
+				wglMakeCurrent(IntPtr.Zero, IntPtr.Zero);
+				m_oActiveContext = null;
+			}
+			wglDeleteContext(oBaseContext.m_hRC);
 		}
 
 		[DllImport("gdi32.dll")]

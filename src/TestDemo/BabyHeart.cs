@@ -1,6 +1,5 @@
 using System;
 using Meltevio.Demo;
-using Meltevio.Render;
 using Meltevio.Space;
 
 namespace TestDemo {

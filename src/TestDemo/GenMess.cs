@@ -79,7 +79,7 @@ namespace TestDemo {
       
       Background = new Color(0.0f, 0.0f, 0.0f);
       
-      Mesh oFlower = new zPampeliska(this, 256, 4.0f);
+      Mesh oFlower = new Pampeliska(this, 256, 4.0f);
       Material oFlowerMaterial = new Material(this);
       oFlowerMaterial.Alpha = 0.5f;
       oFlowerMaterial.Shading = Material.ShadingType.Phong;

@@ -68,7 +68,7 @@ namespace TestDemo {
       m_oPicture.Preload();
       Background = new Color(0, 0, 0);
       Mesh m;
-      m = new zPampeliska(this, 256, 2);
+      m = new Pampeliska(this, 256, 2);
       Material m1 = new Material(this);
       m1.Alpha = 0.7f;
       // Shading is set again later to Phong, and Ambient is set twice, so only the later values

@@ -206,9 +206,9 @@ namespace Meltevio.Demo
 			public void Render(float t)
 			{
 				for(int i=0; i<m_oEffects.Length; i++) {
-					t -= m_oEffects[i].m_fSub;
-					Demo.CurrentNormalTime = t / m_oEffects[i].m_fDiv;
-					m_oEffects[i].m_oEffect.Render(t);
+					float fLocal = t - m_oEffects[i].m_fSub;
+					Demo.CurrentNormalTime = fLocal / m_oEffects[i].m_fDiv;
+					m_oEffects[i].m_oEffect.Render(fLocal);
 				}
 
 				Base.Swap();

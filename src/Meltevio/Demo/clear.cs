@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Meltevio.Space;
-using Meltevio.Demo.Base;
 
 namespace Meltevio.Demo
 {

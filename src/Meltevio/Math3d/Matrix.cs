@@ -25,7 +25,7 @@ namespace Meltevio.Math3d
 		/// once.
 		/// </summary>
 		static Matrix oMatrix = New();
-		internal float[,] m = new float[4, 4];
+		public float[,] m = new float[4, 4];
 		/// <summary>
 		/// The int argument is ignored; this builds an identity matrix just like the parameterless
 		/// constructor.

@@ -316,3 +316,20 @@ namespace Meltevio.Space
         }
     }
 }
+
+namespace Meltevio.Space
+{
+	/// <summary>
+	/// A line between two vertex indices.
+	/// </summary>
+	public class Edge
+	{
+		public int A;
+		public int B;
+
+		public Edge(int a, int b)
+		{
+			A = a; B = b;
+		}
+	}
+}

@@ -16,7 +16,10 @@ namespace Meltevio.Space
         protected Math3d.Vector oZero;
 
         public Light(Scene oScene) : base(oScene)
-        {}
+        {
+            this.oZero = new Math3d.Vector(0, 0, 0);
+            this.Enabled = true;
+        }
 
         public Color Color
         {

@@ -35,7 +35,7 @@ namespace Meltevio.Space
         public bool ShowAllLines;
 
         public Material(Scene oScene) : base(oScene)
-        {}
+        { oScene.Materials.Add(this); }
 
         public Color Ambient
         {

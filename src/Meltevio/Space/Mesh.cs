@@ -132,7 +132,7 @@ namespace Meltevio.Space {
 			}
 			this.m_oMaterial.Use();
 
-			if (this.m_oMaterial.Shading!=Material.FaceShading.NONE) {
+			if (this.m_oMaterial.Shading!=Material.ShadingType.None) {
 				this.RenderShading();
 				return;
 			}
@@ -142,7 +142,7 @@ namespace Meltevio.Space {
 		public override void RenderLater() {
 			this.m_oMaterial.Use();
 
-			if (this.m_oMaterial.Shading!=Material.FaceShading.NONE) {
+			if (this.m_oMaterial.Shading!=Material.ShadingType.None) {
 				this.RenderShading();
 				return;
 			}
