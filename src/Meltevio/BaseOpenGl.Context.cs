@@ -14,7 +14,8 @@ namespace Meltevio
 		/// <summary>
 		/// Creates a double-buffered RGBA context with a depth buffer for the control's window and
 		/// makes it current. The depth test, the alpha blend function and the vertex array are
-		/// switched on to match what the cached flags and the array draws expect.
+		/// switched on to match what the cached flags and the array draws expect, and normals are
+		/// normalized, since Mesh.CalcNormals leaves them at the faces' size.
 		/// </summary>
 		public unsafe static Context CreateContext(Control oControl)
 		{
@@ -49,6 +50,7 @@ namespace Meltevio
 			glEnable(GetTarget.DEPTH_TEST);
 			glBlendFunc(BlendingFactor.SRC_ALPHA, BlendingFactor.ONE_MINUS_SRC_ALPHA);
 			glEnableClientState(ClientArrayType.VERTEX_ARRAY);
+			glEnable(GetTarget.NORMALIZE);
 			return oContext;
 		}
 
