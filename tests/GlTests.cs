@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -235,6 +237,44 @@ namespace Meltevio.Tests
 				DataStream.Folder = strOld;
 				Directory.Delete(strFolder, true);
 			}
+		}
+	
+		[Fact]
+		public void StartPlacesEveryEffectAndTheWholeTimelineDraws()
+		{
+			OnGlThread(() =>
+			{
+				// Throws on an unknown name or a data file that is missing or can't be read.
+				TestDemo.Program.Setup();
+
+				BindingFlags eStatic = BindingFlags.NonPublic | BindingFlags.Static;
+				BindingFlags eField = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+				DemoLoop oLoop = (DemoLoop)typeof(Demo.Demo).GetField("m_oDemoLoop", eStatic).GetValue(null);
+				ArrayList oRegistered = new ArrayList(((Hashtable)typeof(DemoLoop).GetField("oEffects", eField).GetValue(oLoop)).Values);
+				Assert.Equal(46 + 3, oRegistered.Count);
+				oLoop.Init();
+
+				HashSet<object> oPlaced = new HashSet<object>();
+				foreach (object oSegment in (Array)typeof(DemoLoop).GetField("oRunLayers", eField).GetValue(oLoop))
+				{
+					foreach (object oRun in (Array)oSegment.GetType().GetField("m_oEffects").GetValue(oSegment))
+					{
+						oPlaced.Add(oRun.GetType().GetField("m_oEffect").GetValue(oRun));
+					}
+				}
+				Assert.All(oRegistered.ToArray(), o => Assert.Contains(o, oPlaced));
+
+				// Plays the timeline through, the clock in step, until the exit layer closes it.
+				FieldInfo oClock = typeof(Demo.Demo).GetField("fLastTime", eStatic);
+				DemoWindow oWindow = null;
+				foreach (object o in oRegistered) if (o is DemoWindow) oWindow = (DemoWindow)o;
+				for (float t = 0; !oWindow.IsClosed; t += 0.5f)
+				{
+					Assert.True(t < 240);
+					oClock.SetValue(null, t);
+					oLoop.Render(t);
+				}
+			});
 		}
 	}
 }

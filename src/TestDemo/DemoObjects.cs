@@ -33,6 +33,11 @@ namespace TestDemo {
       }
     };
     
+    public SceneHeart() {
+      m_oIdentity = new Matrix();
+      m_oTeevee = Teevee.Load(this, out m_oCamera01);
+    }
+
     public override void Render(float t) {
       Begin();
       
@@ -75,6 +80,11 @@ namespace TestDemo {
       }
     };
     
+    public SceneTryIt() {
+      m_oIdentity = new Matrix();
+      m_oTeevee = Teevee.Load(this, out m_oCamera01);
+    }
+
     public override void Render(float t) {
       Begin();
           
@@ -115,6 +125,11 @@ namespace TestDemo {
       }
     };
     
+    public SceneSpike() {
+      m_oIdentity = new Matrix();
+      m_oTeevee = Teevee.Load(this, out m_oCamera01);
+    }
+
     public override void Render(float t) {
       Begin();
       
@@ -170,6 +185,12 @@ namespace TestDemo {
       }
     };
     
+    public SceneSpace() {
+      m_oIdentity = new Matrix();
+      m_oTeevee = Teevee.Load(this, out m_oCamera01);
+      m_oCamera01.Matrix = (Matrix)new KrutKamerou().Interpolate(0.0f);
+    }
+
     public override void Render(float t) {
       Begin();
 
@@ -217,6 +238,12 @@ namespace TestDemo {
       }
     };
     
+    public SceneCrazy() {
+      m_oIdentity = new Matrix();
+      m_oTeevee = Teevee.Load(this, out m_oCamera01);
+      m_oCamera01.Matrix = (Matrix)new KrutKamerou().Interpolate(0.0f);
+    }
+
     public override void Render(float t) {
       Begin();
       m_oIdentity.Rotate(Matrix.Axis.Z, t * 0.25f, m_oTeevee.Matrix);  
@@ -258,6 +285,12 @@ namespace TestDemo {
       }
     };
     
+    public SceneHell() {
+      m_oIdentity = new Matrix();
+      m_oTeevee = Teevee.Load(this, out m_oCamera01);
+      m_oCamera01.Matrix = (Matrix)new KrutKamerou().Interpolate(0.0f);
+    }
+
     public override void Render(float t) {
       Begin();
       m_oIdentity.Rotate(Matrix.Axis.Z, t * 0.25f, m_oTeevee.Matrix);  

@@ -67,6 +67,16 @@ namespace TestDemo
   
   protected Picture m_oPicture;
 
+  public SceneMuj()
+  {
+   oKrychle = new Cube(this, 4);
+   oKrychle.Track = new DivnejKruh();
+
+   Camera oCamera = new Camera(this);
+   oCamera.Track = new KrutKamerou();
+   Camera = oCamera;
+  }
+
      public override void Render(float time)
      {
             Begin(time);

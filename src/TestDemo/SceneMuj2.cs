@@ -61,5 +61,15 @@ namespace TestDemo
   private Mesh oKrychle;
   
   protected Picture m_oPicture;
+
+  public SceneMuj2()
+  {
+   oKrychle = new Cube(this, 4);
+   oKrychle.Track = new DivnejKruh();
+
+   Camera oCamera = new Camera(this);
+   oCamera.Track = new KrutKamerou();
+   Camera = oCamera;
+  }
  }
 }

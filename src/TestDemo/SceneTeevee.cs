@@ -34,6 +34,12 @@ namespace TestDemo
 		protected Mesh m_oTeevee;
 		protected Matrix m_oIdentity;
 		
+		public SceneTeevee()
+		{
+			m_oIdentity = new Matrix();
+			m_oTeevee = Teevee.Load(this, out m_oCamera01);
+		}
+
 		public override void Render(float t)
 		{
   Begin();

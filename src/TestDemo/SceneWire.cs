@@ -9,6 +9,11 @@ namespace TestDemo {
 	protected Mesh m_oTeevee;
 	protected Matrix m_oIdentity;
 	
+	public SceneWire() {
+	    m_oIdentity = new Matrix();
+	    m_oTeevee = Teevee.Load(this, out m_oCamera01);
+	}
+
 	public override void Render(float t) {
 	    Begin();
 

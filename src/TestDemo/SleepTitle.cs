@@ -15,6 +15,7 @@ namespace TestDemo {
       // Fader starts at time 110, rises half a unit per second and is capped at 0.7.
       fader = (Demo.CurrentTime- 110)*0.5f;
         if(fader>0.7f)fader = 0.7f;
+        m_oPicture.Draw(0,0, 0,1,fader);
     }   
 }
 }
