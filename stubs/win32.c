@@ -4,6 +4,8 @@
  * are here. The gl* entry points are not: this library links Mesa's libGL, through which they
  * resolve. A "device context" is the X window behind a Windows Forms Control.Handle, and the
  * wgl contexts are GLX contexts made with that window's own visual, on a Display of our own.
+ * Mono makes that window as large as the whole form, inside a frame window of the client size
+ * that clips it; wglCreateContext fits it to that frame, so the drawn frame is the one shown.
  */
 #include <stdint.h>
 #include <time.h>
@@ -82,13 +84,24 @@ void *wglCreateContext(void *hDc)
 {
 	Display *pDisplay = OurDisplay();
 	XWindowAttributes oAttributes;
+	XWindowAttributes oParent;
 	XVisualInfo oTemplate;
 	XVisualInfo *pVisual;
 	GLXContext hContext;
+	Window hRoot, hParent, *pChildren;
+	unsigned nChildren;
 	int nCount;
 
 	if (pDisplay == NULL || !XGetWindowAttributes(pDisplay, (Window)hDc, &oAttributes))
 		return NULL;
+	if (XQueryTree(pDisplay, (Window)hDc, &hRoot, &hParent, &pChildren, &nChildren)) {
+		if (pChildren != NULL)
+			XFree(pChildren);
+		if (hParent != hRoot && XGetWindowAttributes(pDisplay, hParent, &oParent)) {
+			XResizeWindow(pDisplay, (Window)hDc, oParent.width, oParent.height);
+			XSync(pDisplay, False);
+		}
+	}
 	oTemplate.visualid = XVisualIDFromVisual(oAttributes.visual);
 	pVisual = XGetVisualInfo(pDisplay, VisualIDMask, &oTemplate, &nCount);
 	if (pVisual == NULL)

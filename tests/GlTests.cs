@@ -136,6 +136,18 @@ namespace Meltevio.Tests
 				oLog.Clear();
 				oLoop.Render(9.5f);
 				Assert.Equal(new[] { "a 9.5 0.95" }, oLog);
+
+				// The whole frame reaches the window: a picture over its bottom rows shows there.
+				Picture oPicture = new Picture(64, 4);
+				for (int y = 0; y < 4; y++)
+					for (int x = 0; x < 64; x++)
+						oPicture.Data[y, x] = 0xff0000ffu;
+				oPicture.CenterX = 32;
+				oPicture.CenterY = 2;
+				Base.Clear(true, true);
+				oPicture.Draw(320, 460, 0, 10);
+				Base.Swap();
+				Assert.Equal(new byte[] { 255, 0, 0 }, ScreenPixel(320, 465));
 			});
 		}
 
