@@ -206,6 +206,11 @@ namespace Meltevio.Tests
 				Assert.Equal(0, oCentre[1]);
 				Assert.Equal(0, oCentre[2]);
 				Assert.Equal(new byte[] { 0, 0, 255 }, Pixel(10, 10));
+
+				// Split after it was drawn, the cube is lit as before.
+				oCube.Multiply();
+				oScene.Render(0);
+				Assert.InRange(Pixel(320, 240)[0], 200, 255);
 			});
 		}
 

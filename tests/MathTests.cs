@@ -11,6 +11,35 @@ namespace Meltevio.Tests
 			Assert.InRange(fActual, fExpected - 1e-4f, fExpected + 1e-4f);
 		}
 
+		private static Track NewTrack(string strType)
+		{
+			return (Track)Activator.CreateInstance(typeof(Track).Assembly.GetType("Meltevio.Math3d." + strType), true);
+		}
+
+		[Fact]
+		public void KeyTracksBlendStepAndLoop()
+		{
+			// Keys one and two seconds apart on a line: the curve through them stays on it.
+			Track oFloat = NewTrack("FloatTrack");
+			oFloat.Add(0, 0f); oFloat.Add(1, 1f); oFloat.Add(3, 3f); oFloat.Add(4, 4f);
+			oFloat.Init();
+			Near(2, (float)oFloat.Interpolate(2));
+
+			// A step track holds each key's value until the next key, and the last one past the end.
+			Track oInt = NewTrack("IntTrack");
+			oInt.Add(0, 5); oInt.Add(1, 6); oInt.Add(2, 7);
+			oInt.Init();
+			Assert.Equal(6, oInt.Interpolate(1.5f));
+			Assert.Equal(7, oInt.Interpolate(3));
+
+			// Looped, the last key holds until the loop's end, then the first key's value again.
+			oInt = NewTrack("IntTrack");
+			oInt.Add(0, 5); oInt.Add(1, 6); oInt.Add(4);
+			oInt.Init();
+			Assert.Equal(6, oInt.Interpolate(2.5f));
+			Assert.Equal(5, oInt.Interpolate(4.5f));
+		}
+
 		[Fact]
 		public void RotateTurnsAxesCounterClockwise()
 		{

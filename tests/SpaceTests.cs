@@ -19,6 +19,7 @@ namespace Meltevio.Tests
 			oFaces.Add(new Face(0, 1, 2));
 			oFaces.Add(new Face(2, 1, 3));
 			Assert.Equal(5, oFaces.ToEdgeArray().Length);
+			Assert.Equal(2, oFaces.ToArray().Length);
 
 			// Replacing a face through the indexer releases its old edges.
 			oFaces = new Mesh(new Scene(), 4).Face;

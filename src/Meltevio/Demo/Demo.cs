@@ -128,6 +128,8 @@ namespace Meltevio.Demo
 				Console.Write("streaming file [" + nLength + " bytes]");
 			} else {
 				Console.WriteLine("Not MP3.");
+				Bass.BASS_Free();
+				if(Fullscreen) DemoWindow.ShowCursor(true);
 				return;
 			}
 			Bass.BASS_Start();

@@ -78,7 +78,7 @@ namespace Meltevio.Math3d
 		/// </summary>
 		protected int FindInterpolate(float t, out float s) {
 			if(m_bIsLoop)
-				for(;t>tmax;t-=tmax) ;
+				for(;t>=tmax;t-=tmax) ;
   			else if(t > tmax) t = tmax;
     
   			Key k = (Key)keys[cur];
@@ -213,7 +213,7 @@ namespace Meltevio.Math3d
 				float dtb;
 				if(last == null)
 					dtb = 1.0f;
-				else dtb = 2.0f * (i0.tmin - last.tmin)/(i1.tmin - last.tmin);
+				else dtb = 2.0f * (i1.tmin - i0.tmin)/(i1.tmin - last.tmin);
 				// These are the tension, continuity and bias weights for the outgoing and incoming
 				// tangents.
 				float out0 = 0.5f * dtb * tens0 * cont1 * bias1;
@@ -297,6 +297,7 @@ namespace Meltevio.Math3d
       				Key e = (Key)(keys[i+1]);
       				s.tmax = e.tmin;
     			}
+    			((Key)keys[keys.Count-1]).tmax = tmax;
     			cur = 0;
   		}
     		public override object Interpolate(float t) {
@@ -307,6 +308,8 @@ namespace Meltevio.Math3d
 			}
     			float d;
     			int i = FindInterpolate(t, out d);
+    			// At the end of a segment (d = 1) the next key's value holds.
+    			if(d >= 1.0f) ++i;
     			return (int)((Key)keys[i]).P;
    		}
     		public override void Add(float t, object o, float tens, float bias, float cont){

@@ -12,18 +12,18 @@ namespace Meltevio.Space
         internal ArrayList m_oFace;
         internal Hashtable m_oEdge;
         /// <summary>
-        /// One flag serves both cached arrays, so whichever of ToArray or ToEdgeArray runs first
-        /// clears it and the other may then return a stale or null array.
+        /// Each cached array has its own flag, so ToArray and ToEdgeArray rebuild independently.
         /// </summary>
         private bool m_bModified = true;
+        private bool m_bEdgeModified = true;
         private InternalFace[] m_oArray = null;
         private InternalEdge[] m_oEdgeArray = null;
         
         public InternalEdge[] ToEdgeArray()
         {
-            if (this.m_bModified)
+            if (this.m_bEdgeModified)
             {
-                this.m_bModified = false;
+                this.m_bEdgeModified = false;
                 this.m_oEdgeArray = new InternalEdge[this.m_oEdge.Count];
 
                 int i=0;
@@ -80,7 +80,7 @@ namespace Meltevio.Space
             }
             set
             {
-                this.m_bModified = true;
+                this.m_bModified = this.m_bEdgeModified = true;
 
                 // Assigning past the end pads with null slots, so setting index 5 on an empty list
                 // makes Count 6.
@@ -106,7 +106,7 @@ namespace Meltevio.Space
 
         public void Add(Face oFace)
         {
-            this.m_bModified = true;
+            this.m_bModified = this.m_bEdgeModified = true;
             m_oFace.Add(oFace);
             this.AddEdge(oFace.A, oFace.B);
             this.AddEdge(oFace.B, oFace.C);
@@ -115,7 +115,7 @@ namespace Meltevio.Space
 
         public void Remove(Face oFace)
         {
-            this.m_bModified = true;
+            this.m_bModified = this.m_bEdgeModified = true;
             m_oFace.Remove(oFace);
             this.DelEdge(oFace.A, oFace.B);
             this.DelEdge(oFace.B, oFace.C);
@@ -124,7 +124,7 @@ namespace Meltevio.Space
 
         public void RemoveAt( int i )
         {
-            this.m_bModified = true;
+            this.m_bModified = this.m_bEdgeModified = true;
             Face oFace = (Face)m_oFace[i];
             m_oFace.RemoveAt(i);
             this.DelEdge(oFace.A, oFace.B);

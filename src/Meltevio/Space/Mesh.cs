@@ -173,7 +173,8 @@ namespace Meltevio.Space {
 
 		
 		unsafe protected void RenderShading() {
-			// Normals are computed only once. Later vertex changes do not reset HasNormals.
+			// Normals are computed once, and again after Multiply. Other vertex changes do not
+			// reset HasNormals.
 			if (!this.HasNormals) {
 				this.CalcNormals();
 			}
@@ -264,6 +265,7 @@ namespace Meltevio.Space {
 			}
 			
 			m_oVector=oVector;
+			this.HasNormals=false;
 		}
 		
 		public void Deform(Vector v) {
