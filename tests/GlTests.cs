@@ -215,6 +215,38 @@ namespace Meltevio.Tests
 		}
 
 		[Fact]
+		public void RotozoomRingFadesOutAndItsMushroomsFadeInAndOut()
+		{
+			OnGlThread(() =>
+			{
+				TestDemo.Roto01 oRoto = new TestDemo.Roto01();
+				// The ring's alpha fades from 155 on it to none, and never wraps past that.
+				Picture oRing = (Picture)typeof(TestDemo.Roto01).GetField("m_oPicture", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oRoto);
+				foreach (uint n in oRing.Data) Assert.InRange(n >> 24, 0u, 155u);
+
+				// Over white, the mushrooms show their own colour in full mid-layer, and only partly
+				// half a second before the layer ends at 82.
+				FieldInfo oClock = typeof(Demo.Demo).GetField("fLastTime", BindingFlags.NonPublic | BindingFlags.Static);
+				Func<float, bool> fShowsFullColour = fTime =>
+				{
+					oClock.SetValue(null, fTime);
+					Base.ClearColor = new Color(1, 1, 1);
+					Base.Clear(true, true);
+					oRoto.Render(fTime - 73);
+					for (int y = 0; y < 480; y += 4)
+						for (int x = 0; x < 640; x += 4)
+						{
+							byte[] oPixel = Pixel(x, y);
+							if (oPixel[0] == 255 && oPixel[1] == 201 && oPixel[2] == 114) return true;
+						}
+					return false;
+				};
+				Assert.True(fShowsFullColour(77));
+				Assert.False(fShowsFullColour(81.5f));
+			});
+		}
+
+		[Fact]
 		public void RunEndsAtTheExitLayerOrWithoutMusic()
 		{
 			string strFolder = Path.Combine(Path.GetTempPath(), "run-" + Guid.NewGuid());

@@ -26,12 +26,12 @@ namespace TestDemo {
           g = Math.Abs(g);
           uint alpha;
           // Only pixels within 2 of that wavy ring get alpha, cubed so it fades toward the edge:
-          // 155 at the ring, 155 minus 255 times g cubed nearby.
+          // 155 at the ring, 155 minus 255 times g cubed nearby, and none from about 0.85 away.
           if (g > 2.0)
             alpha = 0;
           else {
             g = g * g * g;
-            alpha = 155 - (uint)(g * 255);
+            alpha = (uint)Math.Max(0, 155 - g * 255);
           }
           // Alpha goes into the top byte and the colour bytes stay zero.
           m_oPicture.Data[y, x] = 0x1000000 * alpha;
@@ -43,13 +43,13 @@ namespace TestDemo {
       float rotejt;
       rotejt = Demo.CurrentTime-73;
       
-      aura = Demo.CurrentTime - 73;
-      // Aura rises five units a second up to 7.2 seconds after time 73, is held at 1 until 8.8,
-      // and then drops five a second.
-      if (aura < 7.2f) { // podzimani
+      // Aura runs over the nine seconds from time 73: it rises to 1 over the first fifth, is held
+      // at 1, and drops back to 0 over the last fifth.
+      aura = (Demo.CurrentTime - 73) / 9;
+      if (aura < 0.2f) { // podzimani
         aura = aura * 5;
       }
-      else if (aura < 8.8f) { // plno
+      else if (aura < 0.8f) { // plno
         aura = 1;
       }
       else { // odzimani
@@ -67,7 +67,7 @@ namespace TestDemo {
       m_oPicture2.Draw(320, 240, T, 0.6f, aura);
       T *= 1.05f;
       t *= 1.2f;
-      m_oPicture.Draw(320, 240, 0, (4.5f + (float)Math.Sin(t)) / 2, aura);
+      m_oPicture.Draw(320, 240, T, (4.5f + (float)Math.Sin(t)) / 2, aura);
       m_oPicture2.Draw(320, 240, T, 0.6f, aura);
       T *= 1.05f;
       t *= 1.2f;

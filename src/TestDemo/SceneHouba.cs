@@ -58,9 +58,8 @@ namespace TestDemo {
           if (g > 2.0)
             alpha = 0;
           else {
-            // Adding 2 keeps g at or above 2 here, so 255 minus g times 255 is negative before the
-            // unsigned cast.
-            g += 2.0;
+            // Halving g brings it into 0 to 1, so alpha fades from 255 on the ring to 0 at 2 away.
+            g /= 2.0;
             alpha = 255 - (uint)(g * 255);
           }
           m_oPicture.Data[y, x] = 0x1000000 * alpha + 1;

@@ -80,16 +80,19 @@ namespace TestDemo
      public override void Render(float time)
      {
             Begin(time);
-      // Shading is set twice; only the last value, Phong, takes effect.
-      Material m = new Material(this);
-      m.Alpha = 0.9f;
-      m.Shading = Material.ShadingType.Flat;
-      m.Ambient = new Color(0.2f, 0.2f, 0.2f);
-      m.Diffuse = new Color(0.8f, 0.8f, 0.8f);
-      m.Specular = new Color(1, 1, 1);
-      m.Shading = Material.ShadingType.Phong;
-      m.Wireframe = true;
-      (oKrychle).Material= m;
+      // The material is made on the first frame only. Shading is set twice; only the last value,
+      // Phong, takes effect.
+      if (oKrychle.Material == null) {
+        Material m = new Material(this);
+        m.Alpha = 0.9f;
+        m.Shading = Material.ShadingType.Flat;
+        m.Ambient = new Color(0.2f, 0.2f, 0.2f);
+        m.Diffuse = new Color(0.8f, 0.8f, 0.8f);
+        m.Specular = new Color(1, 1, 1);
+        m.Shading = Material.ShadingType.Phong;
+        m.Wireframe = true;
+        (oKrychle).Material= m;
+      }
 
       Children.Render(time);
 
