@@ -5,7 +5,8 @@
  * resolve. A "device context" is the X window behind a Windows Forms Control.Handle, and the
  * wgl contexts are GLX contexts made with that window's own visual, on a Display of our own.
  * Mono makes that window as large as the whole form, inside a frame window of the client size
- * that clips it; wglCreateContext fits it to that frame, so the drawn frame is the one shown.
+ * that clips it, and may do so again while it handles its events; wglCreateContext and every
+ * SwapBuffers fit it to that frame, so the drawn frame is the one shown.
  */
 #include <stdint.h>
 #include <time.h>
@@ -72,9 +73,30 @@ int SetPixelFormat(void *hDc, int nFormat, const void *pDescriptor)
 	return nFormat == 1;
 }
 
+/* Fits the window to the frame window that shows it, if it is not already of that size. */
+static void FitToFrame(Display *pDisplay, Window hWindow)
+{
+	XWindowAttributes oAttributes;
+	XWindowAttributes oParent;
+	Window hRoot, hParent, *pChildren;
+	unsigned nChildren;
+
+	if (!XQueryTree(pDisplay, hWindow, &hRoot, &hParent, &pChildren, &nChildren))
+		return;
+	if (pChildren != NULL)
+		XFree(pChildren);
+	if (hParent != hRoot && XGetWindowAttributes(pDisplay, hWindow, &oAttributes)
+			&& XGetWindowAttributes(pDisplay, hParent, &oParent)
+			&& (oAttributes.width != oParent.width || oAttributes.height != oParent.height)) {
+		XResizeWindow(pDisplay, hWindow, oParent.width, oParent.height);
+		XSync(pDisplay, False);
+	}
+}
+
 int SwapBuffers(void *hDc)
 {
 	glXSwapBuffers(OurDisplay(), (Window)hDc);
+	FitToFrame(OurDisplay(), (Window)hDc);
 	return 1;
 }
 
@@ -84,24 +106,14 @@ void *wglCreateContext(void *hDc)
 {
 	Display *pDisplay = OurDisplay();
 	XWindowAttributes oAttributes;
-	XWindowAttributes oParent;
 	XVisualInfo oTemplate;
 	XVisualInfo *pVisual;
 	GLXContext hContext;
-	Window hRoot, hParent, *pChildren;
-	unsigned nChildren;
 	int nCount;
 
 	if (pDisplay == NULL || !XGetWindowAttributes(pDisplay, (Window)hDc, &oAttributes))
 		return NULL;
-	if (XQueryTree(pDisplay, (Window)hDc, &hRoot, &hParent, &pChildren, &nChildren)) {
-		if (pChildren != NULL)
-			XFree(pChildren);
-		if (hParent != hRoot && XGetWindowAttributes(pDisplay, hParent, &oParent)) {
-			XResizeWindow(pDisplay, (Window)hDc, oParent.width, oParent.height);
-			XSync(pDisplay, False);
-		}
-	}
+	FitToFrame(pDisplay, (Window)hDc);
 	oTemplate.visualid = XVisualIDFromVisual(oAttributes.visual);
 	pVisual = XGetVisualInfo(pDisplay, VisualIDMask, &oTemplate, &nCount);
 	if (pVisual == NULL)
