@@ -292,7 +292,7 @@ namespace Meltevio
 			End();
 		}
 
-		public static float MaterialShiness
+		public static float MaterialShininess
 		{
 			set { glMaterialf(MaterialFace.FRONT, MaterialParameter.SHININESS, value); }
 		}
@@ -511,8 +511,8 @@ namespace Meltevio
 		/// Scratch matrices shared by all contexts. After each ObjectMode switch they hold the
 		/// outgoing mode's previous stored matrices.
 		/// </summary>
-		private static Math3d.Matrix oMatrix00 = new Math3d.Matrix();
-		private static Math3d.Matrix oMatrix01 = new Math3d.Matrix();
+		private static Math3d.Matrix m_oModelScratch = new Math3d.Matrix();
+		private static Math3d.Matrix m_oProjectScratch = new Math3d.Matrix();
 
 		public static void GetMatrix(Math3d.Matrix m)
 		{
@@ -607,8 +607,8 @@ namespace Meltevio
 				
 				if (value)
 				{
-					GetMatrix(GetTarget.MODELVIEW_MATRIX, oMatrix00);
-					GetMatrix(GetTarget.PROJECTION_MATRIX, oMatrix01);
+					GetMatrix(GetTarget.MODELVIEW_MATRIX, m_oModelScratch);
+					GetMatrix(GetTarget.PROJECTION_MATRIX, m_oProjectScratch);
 
 					// The projection is loaded first and MODELVIEW is selected last, so callers
 					// continue in modelview mode.
@@ -620,17 +620,17 @@ namespace Meltevio
 					// Reference swaps: the loaded matrices become scratch space and the captured
 					// ones become the context's stored pair, with no copying.
 					swap = m_oActiveContext.m_oModelMatrix;
-					m_oActiveContext.m_oModelMatrix = oMatrix00;
-					oMatrix00 = swap;
+					m_oActiveContext.m_oModelMatrix = m_oModelScratch;
+					m_oModelScratch = swap;
 
 					swap = m_oActiveContext.m_oProjectMatrix;
-					m_oActiveContext.m_oProjectMatrix = oMatrix01;
-					oMatrix01 = swap;
+					m_oActiveContext.m_oProjectMatrix = m_oProjectScratch;
+					m_oProjectScratch = swap;
 				}
 				else
 				{
-					GetMatrix(GetTarget.MODELVIEW_MATRIX, oMatrix00);
-					GetMatrix(GetTarget.PROJECTION_MATRIX, oMatrix01);
+					GetMatrix(GetTarget.MODELVIEW_MATRIX, m_oModelScratch);
+					GetMatrix(GetTarget.PROJECTION_MATRIX, m_oProjectScratch);
 
 					glMatrixMode(MatrixMode.PROJECTION);
 					LoadMatrix(m_oActiveContext.m_oProjectMatrix);
@@ -638,12 +638,12 @@ namespace Meltevio
 					LoadMatrix(m_oActiveContext.m_oModelMatrix);
 					
 					swap = m_oActiveContext.m_oModelMatrix;
-					m_oActiveContext.m_oModelMatrix = oMatrix00;
-					oMatrix00 = swap;
+					m_oActiveContext.m_oModelMatrix = m_oModelScratch;
+					m_oModelScratch = swap;
 
 					swap = m_oActiveContext.m_oProjectMatrix;
-					m_oActiveContext.m_oProjectMatrix = oMatrix01;
-					oMatrix01 = swap;
+					m_oActiveContext.m_oProjectMatrix = m_oProjectScratch;
+					m_oProjectScratch = swap;
 				}
 			}
 		}

@@ -38,8 +38,8 @@ namespace Meltevio.Demo
 			fLastTime = (nTicks - m_nCounterStart) / m_nFrequency;
 			
 			// compute fraction of a second
-			long nMillisecs = (nTicks - m_nCounterStart) % m_nFrequency;
-			fLastTime += (float)nMillisecs / (float)m_nFrequency;
+			long nRemainder = (nTicks - m_nCounterStart) % m_nFrequency;
+			fLastTime += (float)nRemainder / (float)m_nFrequency;
 
 			return fLastTime;
 		}
@@ -269,8 +269,8 @@ namespace Meltevio.Demo
 						// The fraction j/Count is always below 1, so it only breaks ties within
 						// one layer by insertion order. It also keeps SortedList keys distinct,
 						// since duplicate keys would make Add throw.
-						float fStackks = oLayer.m_nLayer + (float)j / (float)oLayers.Count;
-						oStackList.Add(fStackks, oLayer);
+						float fStackKey = oLayer.m_nLayer + (float)j / (float)oLayers.Count;
+						oStackList.Add(fStackKey, oLayer);
 					}
 				}
 

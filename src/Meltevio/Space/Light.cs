@@ -58,13 +58,13 @@ namespace Meltevio.Space
         {
             //	calculate all models' transform
             Primitive oPrimitive = this.Parent;
-            Matrix oShowTime = this.Matrix;
+            Matrix oMatrix = this.Matrix;
             while (oPrimitive != null)
             {
                 //  mat = a * mat
-                oPrimitive.Matrix.Mult(oShowTime, this.m_oModelMatrix);
+                oPrimitive.Matrix.Mult(oMatrix, this.m_oModelMatrix);
                 //  mat *= a
-                oShowTime = m_oModelMatrix;
+                oMatrix = m_oModelMatrix;
 
                 oPrimitive = oPrimitive.Parent;
             }
@@ -72,7 +72,7 @@ namespace Meltevio.Space
             //	load modelview matrix
             Base.PushMatrix();
             // Without any parent the light's own matrix is used directly.
-            Base.MultMatrix( oShowTime );
+            Base.MultMatrix( oMatrix );
 
             //	load light settings
             Base.Light(nIndex, Base.LightParameter.POSITION, this.oZero);

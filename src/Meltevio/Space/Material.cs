@@ -24,7 +24,7 @@ namespace Meltevio.Space
             Phong,
         }
 
-        public float Shiness;
+        public float Shininess;
 
         public ShadingType Shading;
 
@@ -97,7 +97,7 @@ namespace Meltevio.Space
                 Base.MaterialAmbient   = m_oAmbient;
                 Base.MaterialDiffuse   = m_oDiffuse;
                 Base.MaterialSpecular  = m_oSpecular;
-                Base.MaterialShiness   = Shiness;
+                Base.MaterialShininess = Shininess;
 
                 // Every shading type except Flat, Lambert included, turns on smooth shading.
                 Base.SmoothShading = (Shading != ShadingType.Flat);

@@ -48,7 +48,7 @@ namespace Meltevio.Util
 						oMaterial.Specular = ReadColor(strWords);
 						break;
 					case "*MATERIAL_SHINE":
-						oMaterial.Shiness = ReadFloat(strWords[1]) * 128;
+						oMaterial.Shininess = ReadFloat(strWords[1]) * 128;
 						break;
 					case "*MATERIAL_TRANSPARENCY":
 						oMaterial.Alpha = 1 - ReadFloat(strWords[1]);
