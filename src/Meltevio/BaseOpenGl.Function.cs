@@ -419,7 +419,7 @@ namespace Meltevio
 		public static void Swap()
 		{
 			glFlush();
-			bool b = SwapBuffers(m_oActiveContext.m_hDc);
+			SwapBuffers(m_oActiveContext.m_hDc);
 		}
 
 		public static void Initialize()

@@ -39,7 +39,7 @@ namespace Meltevio.Demo
 			
 			// compute fraction of a second
 			long nRemainder = (nTicks - m_nCounterStart) % m_nFrequency;
-			fLastTime += (float)nRemainder / (float)m_nFrequency;
+			fLastTime += (float)nRemainder / m_nFrequency;
 
 			return fLastTime;
 		}
@@ -269,7 +269,7 @@ namespace Meltevio.Demo
 						// The fraction j/Count is always below 1, so it only breaks ties within
 						// one layer by insertion order. It also keeps SortedList keys distinct,
 						// since duplicate keys would make Add throw.
-						float fStackKey = oLayer.m_nLayer + (float)j / (float)oLayers.Count;
+						float fStackKey = oLayer.m_nLayer + (float)j / oLayers.Count;
 						oStackList.Add(fStackKey, oLayer);
 					}
 				}

@@ -183,7 +183,7 @@ namespace Meltevio.Space {
 				// stride is 16 bytes, four floats of four bytes each. An empty vertex array throws
 				// here, and nothing is drawn.
 				fixed (Vector* oPointer=&Vector[0]) {
-					Base.VertexPointer(4, Base.DataType.FLOAT, 0x10, (void*)oPointer);
+					Base.VertexPointer(4, Base.DataType.FLOAT, 0x10, oPointer);
 					Base.Begin(Base.BeginMode.TRIANGLES);
 					for (int i=0; i<Face.m_oFace.Count; i++) {
 						Base.Normal(ref Face[i].Normal);
