@@ -26,7 +26,7 @@ namespace TestDemo {
       // it until it covers 640 by 480.
       for (int y = -m_oRand.Next(32); y < 480; y += 256)
         for (int x = -m_oRand.Next(128); x < 640; x += 256)
-          m_oPicture.Draw((float)x, (float)y, 0, 1, 0.2f);
+          m_oPicture.Draw(x, y, 0, 1, 0.2f);
     }
   }
     
@@ -49,7 +49,7 @@ namespace TestDemo {
     public void Render(float t) {
       for (int y = -m_oRand.Next(32); y < 480; y += 256)
         for (int x = -m_oRand.Next(128); x < 640; x += 256)
-          m_oPicture.Draw((float)x, (float)y, 0, 1, 0.9f);
+          m_oPicture.Draw(x, y, 0, 1, 0.9f);
     }
   }   
      public class Noise3: DemoEffect {
@@ -70,7 +70,7 @@ namespace TestDemo {
     public void Render(float t) {
       for (int y = -m_oRand.Next(32); y < 480; y += 256)
         for (int x = -m_oRand.Next(128); x < 640; x += 256)
-          m_oPicture.Draw((float)x, (float)y, 0, 1, 0.9f);
+          m_oPicture.Draw(x, y, 0, 1, 0.9f);
     }
   }   
 }

@@ -17,10 +17,10 @@ namespace TestDemo {
         for (int x = 0; x < m_oPicture.Width; ++x) {
           // Pixel offset from the centre at 63.5; g becomes the distance and r a six-lobed wavy
           // radius of 20 to 40.
-          double r = (double)x - 63.5;
-          double g = (double)y - 63.5;
+          double r = x - 63.5;
+          double g = y - 63.5;
           g = Math.Sqrt(r * r + g * g);
-          r = Math.Sin(Math.Atan2((double)x - 63.5, (double)y - 63.5) * 6) * 10
+          r = Math.Sin(Math.Atan2(x - 63.5, y - 63.5) * 6) * 10
             + 30;
           g -= r;
           g = Math.Abs(g);

@@ -45,12 +45,12 @@ namespace TestDemo {
       m_oPicture = new Picture(300, 50);
       for (int y = 0; y < m_oPicture.Height; ++y)
         for (int x = 0; x < m_oPicture.Width; ++x) {
-          double r = (double)x - 49.5;
-          double g = (double)y - 49.5;
+          double r = x - 49.5;
+          double g = y - 49.5;
           // Unlike Roto01, r is not squared here, so the shape is not a true circle, and a
           // negative sum gives NaN, which then gets zero alpha.
           g = Math.Sqrt(r + g * g);
-          r = Math.Sin(Math.Atan2((double)x - 49.5, (double)y - 49.5) * 1)
+          r = Math.Sin(Math.Atan2(x - 49.5, y - 49.5) * 1)
              * 100 + 30;
           g -= r;
           g = Math.Abs(g);

@@ -91,7 +91,7 @@ namespace TestDemo
         m.Specular = new Color(1, 1, 1);
         m.Shading = Material.ShadingType.Phong;
         m.Wireframe = true;
-        (oKrychle).Material= m;
+        oKrychle.Material = m;
       }
 
       Children.Render(time);

@@ -19,7 +19,6 @@ namespace TestDemo {
 	    
 	    Begin();
 
-	    alpha=0;
 	    // Alpha reaches zero at t=52.5 and rises 0.1 per second, so at t=62.5 it is 1; before 52.5
 	    // it is negative.
 	    alpha = (t-52.5f)*0.1f;
