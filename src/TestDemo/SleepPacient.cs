@@ -16,13 +16,13 @@ namespace TestDemo {
 
 
       // The picture starts at the bottom edge at time 110 and rises 25 pixels each second.
-      float o2k = 480-(Demo.CurrentTime - 110)*25;
-      int ok =(int)o2k;
-        m_oPicture.Draw(0,ok, 0,1,1);
+      float fTop = 480-(Demo.CurrentTime - 110)*25;
+      int nTop =(int)fTop;
+        m_oPicture.Draw(0,nTop, 0,1,1);
         
         // About one frame in five draws a shifted, enlarged, faded copy, giving a flicker.
         if(rand.Next( 5) == 1 ){
-        m_oPicture.Draw(rand.Next(50),ok+rand.Next(50),0,1.2f,0.6f);        
+        m_oPicture.Draw(rand.Next(50),nTop+rand.Next(50),0,1.2f,0.6f);        
         }
         
     }
