@@ -415,7 +415,7 @@ namespace Meltevio.Demo
         } ;     
 
         [StructLayout(LayoutKind.Sequential, Pack=1)]
-        public struct FxParameEq
+        public struct FxParamEq
         { 
             public float	fCenter; 
             public float	fBandwidth; 
